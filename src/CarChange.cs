@@ -92,8 +92,6 @@ public class CarChange : MonoBehaviour
         foreach(Transform t in cameraTargets)
             t.transform.parent.gameObject.SetActive(false);
 
-        objectiveText.GetComponent<Typing1>().Typer(messages[0], 0.2f);
-
         AudioListener.volume = 1;
         Time.timeScale = 1;
         
@@ -108,6 +106,7 @@ public class CarChange : MonoBehaviour
         activeObjectIdx = Mathf.Min(unlockLevelNum - 1, cameraTargets.Length - 1);
 
         cameraTargets[activeObjectIdx].transform.parent.gameObject.SetActive(true);
+        objectiveText.GetComponent<Typing1>().Typer(messages[activeObjectIdx], 0.2f);
     }
 
     private void Update()

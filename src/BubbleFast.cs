@@ -1,0 +1,7 @@
+public class BubbleFast : bubbleEffect
+{
+    private void Awake()
+    {
+        speed = 8f;
+    }
+}
