@@ -8,7 +8,7 @@ public class bubbleEffect : MonoBehaviour
     private Vector3 size;
     private float time;
 
-    void Start()
+    private void Start()
     {
         size = transform.localScale;
     }

@@ -64,7 +64,7 @@ namespace UnityEngine
             }
             foreach (MonoBehaviour behaviour in Live().Where(b => b.started))
             {
-                if (behaviour.enabled && behaviour.gameObject.activeInHierarchy && behaviour.gameObject.components.Contains(behaviour))
+                if (behaviour.enabled && behaviour.gameObject.activeInHierarchy)
                     behaviour.Send("Update");
             }
             foreach (var due in invokes.Where(i => i.time <= Time.time).ToList())
