@@ -273,6 +273,7 @@ public class CarChange : MonoBehaviour
     public void Later()
     {
         rateUs.SetActive(false);
+        isRateUS = false;
     }
     //shop functions
 

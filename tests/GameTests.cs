@@ -100,8 +100,9 @@ public class GameTests
         Play("pref ShowRateUsPanel 1", "load Level Selection", "run 30");
         Assert.True(Active("RateUs"));
         Assert.Equal(0, PlayerPrefs.GetInt("ShowRateUsPanel"));
-        Play("call CarChange Later");
+        Play("call CarChange Later", "call CarChange OnShop", "key Escape", "run 1");
         Assert.False(Active("RateUs"));
+        Assert.False(Active("ShopPanel"));
 
         string output = Play("call CarChange RateUs", "call CarChange TopGames");
         Assert.Contains("Open URL: https://play.google.com/store/apps/details?id=", output);
