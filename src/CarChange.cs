@@ -96,7 +96,7 @@ public class CarChange : MonoBehaviour
         Time.timeScale = 1;
         
         mainCamera = Camera.main;
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         source = Camera.main.GetComponent<AudioSource>();
         isLocked = false;

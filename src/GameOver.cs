@@ -28,7 +28,7 @@ public class GameOver : MonoBehaviour
     /// </summary>
     void Start()
     {
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         unlockpref = PlayerPrefs.GetInt("UnlockedLevel");
         levelpref = PlayerPrefs.GetInt("Level");
