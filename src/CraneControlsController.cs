@@ -16,8 +16,8 @@ public class CraneControlsController : MonoBehaviour
     public float inputValue;
 
     private float cabRotationInput;
-    private float DipperRoationInput;
-    private float bucketRotaionInput;
+    private float dipperRotationInput;
+    private float bucketRotationInput;
     private float boomRotationInput;
 
     void Start()
@@ -30,22 +30,22 @@ public class CraneControlsController : MonoBehaviour
     {
        
         GetInput();
-        craneInputControl(cabRotationInput,DipperRoationInput,bucketRotaionInput,boomRotationInput);
+        craneInputControl(cabRotationInput,dipperRotationInput,bucketRotationInput,boomRotationInput);
 
     }
     private void GetInput()
     {
        
         cabRotationInput = CrossPlatformInputManager.GetAxis("Horizontal_crane1");
-        DipperRoationInput = CrossPlatformInputManager.GetAxis("Vertical_crane1");
-        bucketRotaionInput = CrossPlatformInputManager.GetAxis("Horizontal_crane");
+        dipperRotationInput = CrossPlatformInputManager.GetAxis("Vertical_crane1");
+        bucketRotationInput = CrossPlatformInputManager.GetAxis("Horizontal_crane");
         boomRotationInput = CrossPlatformInputManager.GetAxis("Vertical_crane");
     }
 
     /// <summary>
     /// inputValue is the dead zone, set in the Inspector; at 0 any stick drift moves the parts.
     /// </summary>
-    private void craneInputControl(float cabRotationInput, float DipperRoationInput, float bucketRotaionInput, float boomRotationInput)
+    private void craneInputControl(float cabRotationInput, float dipperRotationInput, float bucketRotationInput, float boomRotationInput)
     {
         if (cabRotationInput > inputValue)
         {
@@ -77,7 +77,7 @@ public class CraneControlsController : MonoBehaviour
 
         }
 
-       if(DipperRoationInput > inputValue)
+       if(dipperRotationInput > inputValue)
         {
             // Dipper and bucket bands wrap through 0 with a lower edge near 270, giving roughly a
             // 125 to 155 degree range.
@@ -86,7 +86,7 @@ public class CraneControlsController : MonoBehaviour
                 dipper.transform.Rotate(Vector3.right * (-speed * Time.deltaTime));
             }
         }
-       if(DipperRoationInput < -inputValue)
+       if(dipperRotationInput < -inputValue)
         {
             // The lower bound of 0 is met only at exactly 0, so this branch rests on the 270 band.
             if (dipper.transform.localEulerAngles.x >= 270 || dipper.transform.localEulerAngles.x <= 0)
@@ -96,14 +96,14 @@ public class CraneControlsController : MonoBehaviour
             }
         }
 
-       if(bucketRotaionInput > inputValue)
+       if(bucketRotationInput > inputValue)
         {
             if (bucket.transform.localEulerAngles.x >= 275 || bucket.transform.localEulerAngles.x <= 70)
             {
                 bucket.transform.Rotate(Vector3.right * (-speed * Time.deltaTime));
             }
         }
-       if(bucketRotaionInput < -inputValue)
+       if(bucketRotationInput < -inputValue)
         {
             if (bucket.transform.localEulerAngles.x >= 272 || bucket.transform.localEulerAngles.x <= 65)
             {
